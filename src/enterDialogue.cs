@@ -142,6 +142,7 @@ public class enterDialogue : MonoBehaviour {
             text.SetActive(true);
             textBox.SetActive(true);
             textBoxOutline.SetActive(true);
+            text.GetComponent<Text>().text = "TALK <--\nHUG";
             suspendMovement();
             textInteraction = true;
         }

@@ -1,0 +1,53 @@
+// Stands in for the Unity engine: the player loop that the start drives, one fixed step and one update a frame.
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        // (start) Forgets every scene, object, key and collision setting, as a new run of the game would.
+        public static void Reset()
+        {
+            GameObject.all.Clear();
+            SceneManager.Reset();
+            Input.Reset();
+            Physics2D.Reset();
+            Random.InitState(0);
+            Screen.SetResolution(1024, 768, false);
+        }
+
+        // (start) One frame: Start, FixedUpdate, the physics step, Update, then the end of the frame.
+        public static void Frame()
+        {
+            foreach (var script in Scripts().Where(s => !s.started))
+            {
+                script.started = true;
+                Send(script, "Start");
+            }
+            foreach (var script in Scripts()) Send(script, "FixedUpdate");
+            Physics2D.Step();
+            foreach (var script in Scripts()) Send(script, "Update");
+            Input.EndFrame();
+            SceneManager.EndFrame();
+        }
+
+        static List<MonoBehaviour> Scripts() =>
+            GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+
+        // Calls a message method by name, private or public, on every script of the object, as Unity does.
+        internal static void Send(GameObject target, string message, params object[] args)
+        {
+            foreach (var script in target.components.OfType<MonoBehaviour>().ToList()) Send(script, message, args);
+        }
+
+        static void Send(MonoBehaviour script, string message, params object[] args)
+        {
+            if (!script.gameObject.activeSelf) return;
+            var method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            method?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
+        }
+    }
+}
