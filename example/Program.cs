@@ -68,8 +68,10 @@ public static class Program {
         }
         foreach (SpriteRenderer body in GameObject.FindObjectsOfType<SpriteRenderer>()) {
             Animator animator = body.GetComponent<Animator>();
-            lines.Add(body.gameObject.name + " at (" + shown(body.transform.position.x) + ", " + shown(body.transform.position.y) + ") layer " + body.gameObject.layer
-                      + ": " + (body.sprite?.name ?? "no sprite") + (body.color.Equals(Color.white) ? "" : " tinted " + body.color.r + "," + body.color.g + "," + body.color.b) + (animator != null ? ", " + snakeColors[animator.GetInteger("snakeColor")] : ""));
+            string tint = body.color.Equals(Color.white) ? "" : " tinted " + body.color.r + "," + body.color.g + "," + body.color.b;
+            string snakeColor = animator != null ? ", " + snakeColors[animator.GetInteger("snakeColor")] : "";
+            lines.Add(body.gameObject.name + " at (" + shown(body.transform.position.x) + ", " + shown(body.transform.position.y) + ") layer "
+                      + body.gameObject.layer + ": " + (body.sprite?.name ?? "no sprite") + tint + snakeColor);
         }
         return string.Join("\n", lines);
     }

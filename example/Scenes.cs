@@ -195,9 +195,9 @@ public static class Scenes {
     }
 
     static Text label(string name, string text, bool active = true) {
-        Text label = new GameObject(name).AddComponent<Text>();
-        label.text = text;
-        label.gameObject.SetActive(active);
-        return label;
+        Text written = new GameObject(name).AddComponent<Text>();
+        written.text = text;
+        written.gameObject.SetActive(active);
+        return written;
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
         {
             foreach (var script in Scripts().Where(s => !s.started))
             {
-                script.started = true;
+                script.started = script.gameObject.activeSelf;
                 Send(script, "Start");
             }
             foreach (var script in Scripts()) Send(script, "FixedUpdate");
