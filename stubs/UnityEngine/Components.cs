@@ -36,8 +36,7 @@ namespace UnityEngine
     {
         public float orthographicSize = 5;
 
-        public static Camera main =>
-            GameObject.all.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => GameObject.FindObjectsOfType<Camera>().FirstOrDefault();
 
         // Orthographic: the camera's position is the middle of the screen, orthographicSize units above it its top.
         public Vector3 WorldToScreenPoint(Vector3 position)

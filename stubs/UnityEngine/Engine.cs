@@ -1,5 +1,4 @@
 // Stands in for the Unity engine: the player loop that the start drives, one fixed step and one update a frame.
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -34,8 +33,7 @@ namespace UnityEngine
             SceneManager.EndFrame();
         }
 
-        static List<MonoBehaviour> Scripts() =>
-            GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        static MonoBehaviour[] Scripts() => GameObject.FindObjectsOfType<MonoBehaviour>();
 
         // Calls a message method by name, private or public, on every script of the object, as Unity does.
         internal static void Send(GameObject target, string message, params object[] args)

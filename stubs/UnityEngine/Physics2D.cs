@@ -65,19 +65,17 @@ namespace UnityEngine
             return enter <= leave ? enter : float.PositiveInfinity;
         }
 
-        static List<Collider2D> Colliders() =>
-            GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+        static Collider2D[] Colliders() => GameObject.FindObjectsOfType<Collider2D>();
 
         // The physics step: bodies move, then triggers that began or stopped overlapping are told so.
         internal static void Step()
         {
-            foreach (var body in GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Rigidbody2D>()))
-                body.Step();
+            foreach (var body in GameObject.FindObjectsOfType<Rigidbody2D>()) body.Step();
 
             var colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            for (int i = 0; i < colliders.Length; i++)
+                for (int j = i + 1; j < colliders.Length; j++)
                     if (Triggers(colliders[i], colliders[j])) now.Add((colliders[i], colliders[j]));
 
             foreach (var (a, b) in now.Where(pair => !touching.Contains(pair)))
