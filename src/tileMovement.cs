@@ -47,8 +47,8 @@ public class tileMovement : MonoBehaviour
 
 
     /// <summary>
-    /// Static so fruit can add energy without a reference to the player; a second call before the
-    /// next physics step replaces the first value instead of adding to it.
+    /// Static so fruit can add energy without a reference to the player; calls before the next
+    /// physics step add up.
     /// </summary>
     private static int energyDelta;
 
@@ -57,7 +57,7 @@ public class tileMovement : MonoBehaviour
 
     public static void AddEnergyPoints(int ad)
     {
-        energyDelta = ad;
+        energyDelta += ad;
     }
 
 
@@ -74,6 +74,15 @@ public class tileMovement : MonoBehaviour
         snakeAnimator = gameObject.GetComponent<Animator>();
 
 
+    }
+
+    void Update()
+    {
+        //back to menu
+        if (canMove && Input.GetKeyDown("escape"))
+        {
+            SceneManager.LoadScene("levelSelect");
+        }
     }
 
     void FixedUpdate()
@@ -121,13 +130,6 @@ public class tileMovement : MonoBehaviour
         if (levelFailed && Input.GetKey("space"))
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
-        }
-
-
-        //back to menu
-        if (canMove && Input.GetKeyDown("escape"))
-        {
-            SceneManager.LoadScene("levelSelect");
         }
 
 

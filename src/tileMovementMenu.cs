@@ -50,7 +50,7 @@ public class tileMovementMenu : MonoBehaviour
 
     public static void AddEnergyPoints(int ad)
     {
-        energyDelta = ad;
+        energyDelta += ad;
     }
 
 

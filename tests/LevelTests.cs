@@ -39,6 +39,14 @@ public class LevelTests : Play {
         Assert.Equal((1, 1), Tile(Snake()));
         Keys("esc");
         Assert.Equal("levelSelect", Scenes());
+
+        // At 100 frames a second, escape goes down on a frame with no physics step.
+        Keys("right enter");
+        Input.Press(KeyCode.Escape);
+        Engine.Frame(0.01f);
+        Input.Release(KeyCode.Escape);
+        Program.Frames(49);
+        Assert.Equal("levelSelect", Scenes());
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: the player loop that the start drives, one fixed step and one update a frame.
+// Stands in for the Unity engine: the player loop that the start drives, a fixed step each 0.02 s and one update a frame.
 using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -7,6 +7,8 @@ namespace UnityEngine
 {
     public static class Engine
     {
+        static float unsteppedTime;
+
         // (start) Forgets every scene, object, key and collision setting, as a new run of the game would.
         public static void Reset()
         {
@@ -14,20 +16,27 @@ namespace UnityEngine
             SceneManager.Reset();
             Input.Reset();
             Physics2D.Reset();
+            unsteppedTime = 0;
             Random.InitState(0);
             Screen.SetResolution(1024, 768, false);
         }
 
-        // (start) One frame: Start, FixedUpdate, the physics step, Update, then the end of the frame.
-        public static void Frame()
+        // (start) One frame of frameTime seconds: Start, FixedUpdate and the physics step for each whole fixed step
+        // of time passed, Update, then the end of the frame.
+        public static void Frame(float frameTime = 0.02f)
         {
             foreach (var script in Scripts().Where(s => !s.started))
             {
                 script.started = script.gameObject.activeSelf;
                 Send(script, "Start");
             }
-            foreach (var script in Scripts()) Send(script, "FixedUpdate");
-            Physics2D.Step();
+            Time.deltaTime = 0.02f;
+            for (unsteppedTime += frameTime; unsteppedTime >= 0.02f; unsteppedTime -= 0.02f)
+            {
+                foreach (var script in Scripts()) Send(script, "FixedUpdate");
+                Physics2D.Step();
+            }
+            Time.deltaTime = frameTime;
             foreach (var script in Scripts()) Send(script, "Update");
             Input.EndFrame();
             SceneManager.EndFrame();
