@@ -7,6 +7,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
+        const float fixedStep = 0.02f;
         static float unsteppedTime;
 
         // (start) Forgets every scene, object, key and collision setting, as a new run of the game would.
@@ -23,15 +24,15 @@ namespace UnityEngine
 
         // (start) One frame of frameTime seconds: Start, FixedUpdate and the physics step for each whole fixed step
         // of time passed, Update, then the end of the frame.
-        public static void Frame(float frameTime = 0.02f)
+        public static void Frame(float frameTime = fixedStep)
         {
             foreach (var script in Scripts().Where(s => !s.started))
             {
                 script.started = script.gameObject.activeSelf;
                 Send(script, "Start");
             }
-            Time.deltaTime = 0.02f;
-            for (unsteppedTime += frameTime; unsteppedTime >= 0.02f; unsteppedTime -= 0.02f)
+            Time.deltaTime = fixedStep;
+            for (unsteppedTime += frameTime; unsteppedTime >= fixedStep; unsteppedTime -= fixedStep)
             {
                 foreach (var script in Scripts()) Send(script, "FixedUpdate");
                 Physics2D.Step();
