@@ -71,7 +71,7 @@ public class enterDialogue : MonoBehaviour {
                 textBoxOutline.SetActive(false);
                 textInteraction = false;
                 text.GetComponent<Text>().text = "TALK <--\nHUG";
-                respendMovement();
+                resumeMovement();
             } else if(Input.GetKeyDown(KeyCode.Return) && text.activeSelf && text.GetComponent<Text>().text == "TALK\nHUG <--") {
                 if (!beenHugged) {
                     text.SetActive(false);
@@ -99,7 +99,7 @@ public class enterDialogue : MonoBehaviour {
                 textBoxOutline.SetActive(false);
                 textInteraction = false;
                 text.GetComponent<Text>().text = "TALK <--\nHUG";
-                respendMovement();
+                resumeMovement();
             } else if(Input.GetKeyDown(KeyCode.Return) && text.activeSelf && text.GetComponent<Text>().text == "TALK <--\nHUG" && secondaryDialogue
                       && (reachedSecond || GameObject.Find("Inventory").GetComponent<Inventory>().takeItem(itemLookingFor))) {
 
@@ -114,7 +114,7 @@ public class enterDialogue : MonoBehaviour {
                 textInteraction = false;
                 text.GetComponent<Text>().text = "TALK <--\nHUG";
                 win = true;
-                respendMovement();
+                resumeMovement();
 
 
             } else if (Input.GetKeyDown(KeyCode.Return) && text.activeSelf && text.GetComponent<Text>().text == "TALK <--\nHUG") {
@@ -136,7 +136,7 @@ public class enterDialogue : MonoBehaviour {
                 textBoxOutline.SetActive(false);
                 textInteraction = false;
                 text.GetComponent<Text>().text = "TALK <--\nHUG";
-                respendMovement();
+                resumeMovement();
             }
         } else if (adjacentToCharacter && Input.GetKeyDown(KeyCode.Return)) {
             text.SetActive(true);
@@ -162,7 +162,7 @@ public class enterDialogue : MonoBehaviour {
     private void suspendMovement() {
        player.GetComponent<tileMovement>().canMove = false;
     }
-    private void respendMovement() {
+    private void resumeMovement() {
         player.GetComponent<tileMovement>().canMove = true;
     }
 }

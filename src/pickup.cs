@@ -46,7 +46,7 @@ public class pickup : MonoBehaviour {
                 textBoxOutline.SetActive(false);
                 textInteraction = false;
                 text.GetComponent<Text>().text = "PICK UP <--\nEAT";
-                respendMovement();
+                resumeMovement();
 
             } else if (Input.GetKeyDown(KeyCode.Return) && text.activeSelf){
                 if(text.GetComponent<Text>().text == "PICK UP <--\nEAT" || text.GetComponent<Text>().text == "PICK UP <--\n"){
@@ -56,7 +56,7 @@ public class pickup : MonoBehaviour {
                     textBoxOutline.SetActive(false);
                     textInteraction = false;
 
-                    respendMovement();
+                    resumeMovement();
 
                     GameObject.Find("Inventory").GetComponent<Inventory>().addItem(gameObject);
                     inWorldItem.SetActive(false);
@@ -69,7 +69,7 @@ public class pickup : MonoBehaviour {
                     textBoxOutline.SetActive(false);
                     textInteraction = false;
 
-                    respendMovement();
+                    resumeMovement();
                     inWorldItem.SetActive(false);
 
                     GetComponent<useItem>().ActivateItem();
@@ -110,7 +110,7 @@ public class pickup : MonoBehaviour {
 
         player.GetComponent<tileMovement>().canMove = false;
     }
-    private void respendMovement() {
+    private void resumeMovement() {
         player.GetComponent<tileMovement>().canMove = true;
     }
 }
