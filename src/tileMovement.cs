@@ -124,7 +124,7 @@ public class tileMovement : MonoBehaviour
         //level reset
         if (!levelFailed && Input.GetKey("space"))
         {
-            Scene scene = SceneManager.GetActiveScene(); SceneManager.LoadScene(scene.buildIndex);
+            SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
 
         if (levelFailed && Input.GetKey("space"))
@@ -252,7 +252,7 @@ public class tileMovement : MonoBehaviour
     {
         // Casts one tile ahead, against the layers this layer collides with, minus its own layer,
         // so the snake's own collider does not block it.
-        RaycastHit2D hit = Physics2D.Raycast(transform.position, dir, tileSize, getMaskInt(gameObject.layer) & ~(1 << gameObject.transform.gameObject.layer));
+        RaycastHit2D hit = Physics2D.Raycast(transform.position, dir, tileSize, getMaskInt(gameObject.layer) & ~(1 << gameObject.layer));
         if (hit.collider != null)
         {
             return false;
@@ -327,7 +327,7 @@ public class tileMovement : MonoBehaviour
     {
         // A zero-length cast from the snake's position reports any collider under it; while moving
         // the snake always counts as standing on something.
-        RaycastHit2D isGround = Physics2D.Raycast(transform.position, new Vector3(0, 0, 0), 0f, getMaskInt(8) & ~(1 << transform.gameObject.layer));
+        RaycastHit2D isGround = Physics2D.Raycast(transform.position, Vector3.zero, 0f, getMaskInt(8) & ~(1 << gameObject.layer));
         if (isGround.collider != null || isMoving)
         {
             return true;
