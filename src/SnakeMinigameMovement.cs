@@ -178,7 +178,7 @@ public class SnakeMinigameMovement : MonoBehaviour {
         for (int i = 0; i < snakeLength; i++) {
             snakeBodyParts[i].AddRelativeForce(Random.onUnitSphere * 5000);
         }
-        enemy.transform.gameObject.GetComponent<Rigidbody2D>().AddRelativeForce(Random.onUnitSphere * 5000);
+        enemy.GetComponent<Rigidbody2D>().AddRelativeForce(Random.onUnitSphere * 5000);
 
     }
 

@@ -88,7 +88,7 @@ public class enterDialogue : MonoBehaviour {
                     }
                     SnakeMinigameMovement.SetWantsToBeHugged(wantsAHug);
                     SnakeMinigameMovement.SetAnimalName(animalName);
-                    SceneManager.LoadScene("HugTestScene", UnityEngine.SceneManagement.LoadSceneMode.Additive);
+                    SceneManager.LoadScene("HugTestScene", LoadSceneMode.Additive);
                 } else {
                     text.GetComponent<Text>().text = alreadyHuggedStr;
                 }
