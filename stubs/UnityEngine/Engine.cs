@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        const float fixedStep = 0.02f;
+        internal const float fixedStep = 0.02f;
         static float unsteppedTime;
 
         // (start) Forgets every scene, object, key and collision setting, as a new run of the game would.

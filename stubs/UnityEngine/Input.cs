@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime { get; internal set; } = 0.02f;
+        public static float deltaTime { get; internal set; } = Engine.fixedStep;
     }
 
     public static class Random
